@@ -240,8 +240,6 @@ namespace WpfApp1Test
             }
             else if (x == x1 - delta && y == y1 - delta)
             {
-                y = y1;
-                x = x1;
                 if (jump == true)
                     ResetStep();
                 if (lastStep == 4)
@@ -251,12 +249,12 @@ namespace WpfApp1Test
                     lastStep = 4;
                     ResetStep();
                 }
+                y = y1;
+                x = x1;
                 return true;
             }
             else if (x == x1 - delta && y == y1 + delta)
             {
-                y = y1;
-                x = x1;
                 if (jump == true)
                     ResetStep();
                 if (lastStep == 4)
@@ -266,12 +264,12 @@ namespace WpfApp1Test
                     lastStep = 4;
                     ResetStep();
                 }
+                y = y1;
+                x = x1;
                 return true;
             }
             else if (x == x1 + delta && y == y1 - delta)
             {
-                y = y1;
-                x = x1;
                 // Here the diagonal check comes before the jump reset, unlike the two branches
                 // above. The outcome is the same, since both paths end in ResetStep.
                 if (lastStep == 4)
@@ -283,12 +281,12 @@ namespace WpfApp1Test
                 }
                 if (jump == true)
                     ResetStep();
+                y = y1;
+                x = x1;
                 return true;
             }
             else if (x == x1 + delta && y == y1 + delta)
             {
-                y = y1;
-                x = x1;
                 if (lastStep == 4)
                     return false;
                 else
@@ -298,6 +296,8 @@ namespace WpfApp1Test
                 }
                 if (jump == true)
                     ResetStep();
+                y = y1;
+                x = x1;
                 return true;
             }
             else
