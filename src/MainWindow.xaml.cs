@@ -132,7 +132,7 @@ namespace WpfApp1Test
 
 
 
-                } while (mResults[firstIndex] != MarkType.empty);
+                } while (true);
             }
 
         }
@@ -185,7 +185,7 @@ namespace WpfApp1Test
 
 
                    
-                } while (mResults[firstIndex] != MarkType.empty);
+                } while (true);
             }
 
             var i2 = 0;
@@ -419,6 +419,7 @@ namespace WpfApp1Test
             if (playerOne.GetX() == endPosRed && playerOne.GetY() == endPosRed)
             {
                 playerOne.AddScore(2);
+                lblRedScore.Content = playerOne.GetScore();
                 PrepareRoundTwo();
                 return true;
               
@@ -427,6 +428,7 @@ namespace WpfApp1Test
             if (playerTwo.GetX() == endPosBlue && playerTwo.GetY() == endPosBlue)
             {
                 playerTwo.AddScore(2);
+                lblBlueScore.Content = playerTwo.GetScore();
              
                 PrepareRoundTwo();
                 return true;
@@ -459,6 +461,14 @@ namespace WpfApp1Test
 
         private void ClearArea()
         {
+            // Round one's trails and heads are cleared; points, gold points and obstacles stay.
+            for (int i = 0; i < rows * columns; i++)
+            {
+                if (mResults[i] == MarkType.redTrail || mResults[i] == MarkType.redHead || mResults[i] == MarkType.blueTrail || mResults[i] == MarkType.blueHead)
+                {
+                    mResults[i] = MarkType.empty;
+                }
+            }
         }
 
         private void PrepareRoundTwo()
@@ -471,8 +481,8 @@ namespace WpfApp1Test
           playerTwo.SetX(endPosRoseX);
             playerTwo.SetY(endPosRoseY);
            
-            RefreshGameBoard();
             ClearArea();
+            RefreshGameBoard();
 
         }
     }
