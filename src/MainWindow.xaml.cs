@@ -250,7 +250,7 @@ namespace WpfApp1Test
 
                 // A blocked click returns before anything changes, so the same player keeps the
                 // turn.
-                if (mResults[index] == MarkType.blueTrail || mResults[index] == MarkType.redTrail || mResults[index] == MarkType.obstacle)
+                if (mResults[index] == MarkType.blueTrail || mResults[index] == MarkType.redTrail || mResults[index] == MarkType.obstacle || mResults[index] == MarkType.redHead || mResults[index] == MarkType.blueHead)
                 {
                     return;
 
@@ -280,8 +280,6 @@ namespace WpfApp1Test
                                 // Random.Next(1,5) gives 1 to 4 points.
                                 playerOne.AddScore( random.Next(1,5));
                             }
-
-                            playerOne.AddStep();
 
                             mResults[index] = MarkType.redHead;
                             // The previous cell becomes trail, which later clicks refuse.
@@ -318,7 +316,6 @@ namespace WpfApp1Test
                                 playerTwo.AddScore(random.Next(1, 5));
                             }
 
-                            playerTwo.AddStep();
                             mResults[index] = MarkType.blueHead;
                             mResults[currentPos] = MarkType.blueTrail;
                             lblBlueScore.Content = playerTwo.GetScore();
@@ -482,6 +479,8 @@ namespace WpfApp1Test
             playerTwo.SetY(endPosRoseY);
            
             ClearArea();
+            mResults[endPosYellowX + (endPosYellowY * 18)] = MarkType.redHead;
+            mResults[endPosRoseX + (endPosRoseY * 18)] = MarkType.blueHead;
             RefreshGameBoard();
 
         }

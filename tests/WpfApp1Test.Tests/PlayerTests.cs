@@ -10,13 +10,10 @@ namespace WpfApp1Test.Tests
             return new Player(0, 0, 0, 0, 4, 15, 15);
         }
 
-        // MainWindow calls AddStep after every accepted CanMove.
+        // MainWindow calls CanMove alone, which counts the steps itself.
         private static bool Move(Player player, int x, int y)
         {
-            if (!player.CanMove(x, y, 0))
-                return false;
-            player.AddStep();
-            return true;
+            return player.CanMove(x, y, 0);
         }
 
         [Fact]
@@ -40,11 +37,14 @@ namespace WpfApp1Test.Tests
             Assert.True(Move(red, 2, 0));
             Assert.False(red.CanJump());
             Assert.True(Move(red, 3, 0));
+            Assert.True(Move(red, 4, 0));
+            Assert.False(red.CanJump());
+            Assert.True(Move(red, 5, 0));
             Assert.True(red.CanJump());
 
-            Assert.False(Move(red, 4, 0));
-            Assert.True(Move(red, 5, 0));
-            Assert.Equal((5, 0), (red.GetX(), red.GetY()));
+            Assert.False(Move(red, 6, 0));
+            Assert.True(Move(red, 7, 0));
+            Assert.Equal((7, 0), (red.GetX(), red.GetY()));
             Assert.False(red.CanJump());
         }
 
