@@ -98,7 +98,7 @@ namespace WpfApp1Test
           
 
             // Only goldPoint cells are cleared; every other mark is kept.
-            for (int i = 0; i < 323; i++)
+            for (int i = 0; i < rows * columns - 1; i++)
             {
                 if (mResults[i] == MarkType.goldPoint )
                 {
@@ -114,7 +114,7 @@ namespace WpfApp1Test
             for (int i = 0; i < 8; i++)
             {
                 // The upper bound of Random.Next is exclusive, so index 323 is never picked here.
-                var firstIndex = random.Next(0, 323);
+                var firstIndex = random.Next(0, rows * columns - 1);
 
 
 
@@ -128,7 +128,7 @@ namespace WpfApp1Test
                         break;
                     }
 
-                    firstIndex = random.Next(0, 323);
+                    firstIndex = random.Next(0, rows * columns - 1);
 
 
 
@@ -142,7 +142,6 @@ namespace WpfApp1Test
             mResults = new MarkType[rows * columns];
             playerOne = new Player(0, 0, 0, 0, 4,endPosRed,endPosRed);
             playerTwo = new Player(1, columns - 1, rows - 1, rows * columns - 1, 6,endPosBlue,endPosBlue);
-            var random = new Random();
 
             for (var i = 0; i < columns; i++)
             {
@@ -160,7 +159,7 @@ namespace WpfApp1Test
 
 
             // 17 + 17*18 = 323, the bottom-right cell drawn as Button17_17.
-            mResults[323] = MarkType.blueHead;
+            mResults[rows * columns - 1] = MarkType.blueHead;
             lblBlueScore.Content = 0;
             lblRedScore.Content = 0;
             mPlayerRedTurn = true;
@@ -244,7 +243,7 @@ namespace WpfApp1Test
                 var column = Grid.GetColumn(clickedButton);
                 var row = Grid.GetRow(clickedButton);
                 // Cells are stored row-major in 18 columns, so Button15_2 maps to 15 + 2*18 = 51.
-                var index = column + (row * 18);
+                var index = column + (row * columns);
 
            
 
@@ -264,7 +263,7 @@ namespace WpfApp1Test
 
                     if (mPlayerRedTurn)
                     {
-                        var currentPos = playerOne.GetX() + (playerOne.GetY() * 18);
+                        var currentPos = playerOne.GetX() + (playerOne.GetY() * columns);
 
                         if (playerOne.CanMove(column, row, playerTwo.GetScore()))
                         {
@@ -299,7 +298,7 @@ namespace WpfApp1Test
                     }
                     else
                     {
-                        var currentPos = playerTwo.GetX() + (playerTwo.GetY() * 18);
+                        var currentPos = playerTwo.GetX() + (playerTwo.GetY() * columns);
 
 
                    
@@ -479,8 +478,8 @@ namespace WpfApp1Test
             playerTwo.SetY(endPosRoseY);
            
             ClearArea();
-            mResults[endPosYellowX + (endPosYellowY * 18)] = MarkType.redHead;
-            mResults[endPosRoseX + (endPosRoseY * 18)] = MarkType.blueHead;
+            mResults[endPosYellowX + (endPosYellowY * columns)] = MarkType.redHead;
+            mResults[endPosRoseX + (endPosRoseY * columns)] = MarkType.blueHead;
             RefreshGameBoard();
 
         }
