@@ -140,8 +140,8 @@ namespace WpfApp1Test
         private void NewGame()
         {
             mResults = new MarkType[rows * columns];
-            playerOne = new Player(0, 0, 0, 0, 4,endPosRed,endPosRed);
-            playerTwo = new Player(1, columns - 1, rows - 1, rows * columns - 1, 6,endPosBlue,endPosBlue);
+            playerOne = new Player(0, 0, 0, 0, MarkType.redHead,endPosRed,endPosRed);
+            playerTwo = new Player(1, columns - 1, rows - 1, rows * columns - 1, MarkType.blueHead,endPosBlue,endPosBlue);
 
             for (var i = 0; i < columns; i++)
             {

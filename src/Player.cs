@@ -9,7 +9,7 @@ namespace WpfApp1Test
     class Player
     {
         private int player;
-        private int markType;
+        private MarkType markType;
         private int x;
         private int y;
         private int index;
@@ -22,7 +22,7 @@ namespace WpfApp1Test
         private int delta;
         private int lastStep;
 
-        public Player(int player, int x, int y, int index, int markType, int finx, int finy)
+        public Player(int player, int x, int y, int index, MarkType markType, int finx, int finy)
         {
             this.player = player;
             this.x = x;

@@ -7,7 +7,7 @@ namespace WpfApp1Test.Tests
         // Red as MainWindow creates it: at (0,0), target (15,15).
         private static Player NewRed()
         {
-            return new Player(0, 0, 0, 0, 4, 15, 15);
+            return new Player(0, 0, 0, 0, MarkType.redHead, 15, 15);
         }
 
         // MainWindow calls CanMove alone, which counts the steps itself.
